@@ -177,6 +177,11 @@ public class PlayerData : MonoBehaviour
 		swimmingController = FindObjectOfType<SwimmingController>();
 	}
 
+	void FixedUpdate()
+	{
+		UpdateStats();
+	}
+
 	public void UpdateWeaponBullet()
 	{
 		int a = wc.weapons[numberofweapon].bulletsInMag;
