@@ -73,7 +73,7 @@ public class JobTests : SceneTest
     {
         GoOut();
         scene.Do("go Space");
-        Vector3 rock = scene.Field.Asteroids[0].transform.position;
+        Vector3 rock = scene.Field.Asteroids.Select(a => a.transform.position).OrderBy(p => (p - scene.Player.transform.position).magnitude).First();
         int want = (int)((rock - scene.Player.transform.position).magnitude - 10);
         Assert.Contains("distance: " + want + "\n", scene.Do(FormattableString.Invariant($"look {rock.x} {rock.y} {rock.z}")));
     }

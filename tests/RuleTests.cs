@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -42,9 +43,13 @@ public class RuleTests : SceneTest
     }
 
     [Fact]
-    public void AsteroidsSpawnInTheRingAndRemovingFromAnEmptyFieldIsHarmless()
+    public void AsteroidsSpawnInTheRing_RemovingFromAnEmptyFieldIsHarmless_SpareMarkersAreCleared()
     {
         var field = scene.Field;
+        foreach (var marker in field.mapaPosition) marker.pltr = scene.Player.transform;
+        field.Asteroids.Clear();
+        field.newCycle();
+        Assert.All(field.mapaPosition.Skip(field.Asteroids.Count), marker => Assert.Null(marker.pltr));
         field.Asteroids.Clear();
         field.Remove();
         for (int i = 0; i < 300; i++) field.Spawn();
