@@ -72,8 +72,7 @@ public class GameScene
         recipes.recipes.AddRange(new[] { ("Construction Station", "Door unlocker"), ("Construction Station", "Oxygen tank"),
             ("Kitchen", "Protein bar"), ("Kitchen", "Water pack") }.Select(r => new Recipe { CraftType = r.Item1, Name = r.Item2 }));
         Data.recList = recipes;
-        recipesWindow = new GameObject("RecipesWindow", typeof(RectTransform));
-        recipesWindow.SetActive(false);
+        recipesWindow = Ui("RecipesWindow", shown: false);
         var crafting = game.btnCraftInTable.AddComponent<OpeningCraftingScreen>();
         var window = crafting.recipeWindow = Make("RecipesWindowController").AddComponent<RecipesWindow>();
         (window.window, window.recipeList, window.recipesText) = (recipesWindow, recipes, recipesText = Label("RecipesText", recipesWindow));
@@ -99,8 +98,7 @@ public class GameScene
         Field.Asteroids = Enumerable.Range(0, 8).Select(i => UnityEngine.Object.Instantiate(rock, Field.transform.position
             + new Vector3(150 * MathF.Sin(i * MathF.PI / 4), 0, -150 * MathF.Cos(i * MathF.PI / 4)), Quaternion.Euler(0, 0, 0))).ToList();
 
-        map = new GameObject("Map", typeof(RectTransform));
-        map.SetActive(false);
+        map = Ui("Map", shown: false);
         cycleText = map.AddComponent<Text>();
         map.AddComponent<CycleTextOnMap>();
         Field.mapaPosition = Enumerable.Range(0, 12).Select(i => Marker("Marker" + i, Field.Asteroids.ElementAtOrDefault(i)?.transform)).ToArray();
@@ -125,26 +123,26 @@ public class GameScene
         return obj;
     }
 
-    static Text Label(string name, GameObject parent = null)
+    static GameObject Ui(string name, GameObject parent = null, bool shown = true)
     {
         var obj = new GameObject(name, typeof(RectTransform));
         if (parent != null) obj.transform.SetParent(parent.transform);
-        return obj.AddComponent<Text>();
+        obj.SetActive(shown);
+        return obj;
     }
+
+    static Text Label(string name, GameObject parent = null) => Ui(name, parent).AddComponent<Text>();
 
     GameObject Button(string name, Action click)
     {
-        var obj = new GameObject(name, typeof(RectTransform));
-        obj.SetActive(false);
+        var obj = Ui(name, shown: false);
         buttons[name] = (obj, click);
         return obj;
     }
 
     MapaPosition Marker(string name, Transform target)
     {
-        var obj = new GameObject(name, typeof(RectTransform));
-        obj.transform.SetParent(map.transform);
-        var marker = obj.AddComponent<MapaPosition>();
+        var marker = Ui(name, map).AddComponent<MapaPosition>();
         marker.pltr = target;
         return marker;
     }

@@ -22,7 +22,7 @@ namespace UnityEngine
         public static void Destroy(GameObject obj, float t = 0f) => obj.dieAt = Math.Min(obj.dieAt, Host.time + t);
 
         public static T FindObjectOfType<T>() where T : Object =>
-            Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            Host.Live().OfType<T>().FirstOrDefault();
 
         /// <summary>A copy of the object and its components' values, without children.</summary>
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
@@ -77,7 +77,7 @@ namespace UnityEngine
             bool was = activeInHierarchy;
             active = value;
             if (was || !activeInHierarchy) return;
-            foreach (var b in Host.Scripts().Where(b => b.gameObject.activeInHierarchy && b.transform.IsChildOf(transform)))
+            foreach (var b in Host.Live().OfType<MonoBehaviour>().Where(b => b.transform.IsChildOf(transform)))
             {
                 if (b.awake) b.Send("OnEnable");
                 else b.Wake();
@@ -209,17 +209,18 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static float time;
 
-        internal static List<MonoBehaviour> Scripts() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
-        static IEnumerable<MonoBehaviour> Live() => Scripts().Where(b => b.gameObject.activeInHierarchy);
+        /// <summary>The components now in the scene; each is left out if its object is inactive when reached.</summary>
+        internal static IEnumerable<Component> Live() => objects.SelectMany(o => o.components).ToList().Where(c => c.gameObject.activeInHierarchy);
+        static IEnumerable<MonoBehaviour> Scripts() => Live().OfType<MonoBehaviour>();
 
         /// <summary>Awake and OnEnable of new active scripts, Start, FixedUpdate, triggers, Update, then due Destroys.</summary>
         public static void RunFrame()
         {
-            foreach (var b in Live()) b.Wake();
-            foreach (var b in Live()) b.Step(null);
-            foreach (var b in Live()) b.Step("FixedUpdate");
+            foreach (var b in Scripts()) b.Wake();
+            foreach (var b in Scripts()) b.Step(null);
+            foreach (var b in Scripts()) b.Step("FixedUpdate");
             Physics.Step();
-            foreach (var b in Live()) b.Step("Update");
+            foreach (var b in Scripts()) b.Step("Update");
             time += Time.deltaTime;
             foreach (var o in objects.Where(o => o.dieAt <= time).ToList()) o.Die();
         }

@@ -27,8 +27,7 @@ namespace UnityEngine
     {
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static List<Collider> Live() =>
-            Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider>().ToList();
+        static List<Collider> Live() => Host.Live().OfType<Collider>().ToList();
 
         /// <summary>The nearest collider the ray meets within maxDistance, skipping one it starts inside.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
