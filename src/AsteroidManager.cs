@@ -22,11 +22,13 @@ public class AsteroidManager : MonoBehaviour {
     /// </summary>
     public void newCycle()
     {
-        for (int i = 0; i < Random.Range(6, 12); i++)
+        int removeCount = Random.Range(6, 12);
+        for (int i = 0; i < removeCount; i++)
         {
             Remove();
         }
-        for (int i = 0; i < Random.Range(6, 10); i++)
+        int spawnCount = Random.Range(6, 10);
+        for (int i = 0; i < spawnCount; i++)
         {
             Spawn();
         }

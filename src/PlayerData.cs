@@ -316,7 +316,10 @@ public class PlayerData : MonoBehaviour
 	public void UpdateWater()
 	{
 		waterCurrent = Mathf.Clamp(waterCurrent, 0, waterMax);
-		barWater.SetCurrent((int)waterCurrent);
+		if (barWater != null)	// if water exists
+		{
+			barWater.SetCurrent((int)waterCurrent);
+		}
 	}
 
 	// Public Methods

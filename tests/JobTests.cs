@@ -24,6 +24,8 @@ public class JobTests : SceneTest
         Assert.Equal("AnimateRed", Data.redEffectAnimator.lastTrigger);
         Assert.EndsWith("dead", scene.Do("wait 40"));
         Assert.False(scene.Player.GetComponent<PlayerController>().isActive);
+        Data.barWater = null;
+        scene.Do("wait 1");
     }
 
     [Fact]
