@@ -1,46 +1,45 @@
-using System;
 using UnityEngine;
 
 public class MapaPosition : MonoBehaviour
 {
 	private void Start()
 	{
-		this.tr = base.transform;
-		this.rtr = base.GetComponent<RectTransform>();
+		tr = transform;
+		rtr = GetComponent<RectTransform>();
 	}
 
 	private void OnEnable()
 	{
 		// OnEnable runs before Start, so the references are cached here too.
-		this.tr = base.transform;
-		this.rtr = base.GetComponent<RectTransform>();
-		if (!this.CanBeRotated)
+		tr = transform;
+		rtr = GetComponent<RectTransform>();
+		if (!CanBeRotated)
 		{
-			this.tr.eulerAngles = new Vector3(0f, 0f, UnityEngine.Random.Range(0f, 360f));
+			tr.eulerAngles = new Vector3(0f, 0f, Random.Range(0f, 360f));
 		}
 	}
 
 	private void Update()
 	{
-		if (this.pltr != null)
+		if (pltr != null)
 		{
-			this.tr.localPosition = new Vector3(this.pltr.position.x * this.kx + this.cx, this.pltr.position.z * this.ky + this.cy, 0f);
-			if (this.CanBeScaled)
+			tr.localPosition = new Vector3(pltr.position.x * kx + cx, pltr.position.z * ky + cy, 0f);
+			if (CanBeScaled)
 			{
 				// Marker size grows with height: y = 0 gives 25 and y = 100 gives 30, clamped to
 				// the range 15–35.
-				float num = Mathf.Clamp(25f + this.pltr.position.y * 0.05f, 15f, 35f);
-				this.rtr.sizeDelta = new Vector2(num, num);
+				float size = Mathf.Clamp(25f + pltr.position.y * 0.05f, 15f, 35f);
+				rtr.sizeDelta = new Vector2(size, size);
 			}
-			if (this.CanBeRotated)
+			if (CanBeRotated)
 			{
 				// Negated because world yaw and UI z rotation turn in opposite directions.
-				this.tr.eulerAngles = new Vector3(0f, 0f, -this.pltr.eulerAngles.y);
+				tr.eulerAngles = new Vector3(0f, 0f, -pltr.eulerAngles.y);
 			}
 		}
 		else
 		{
-			this.tr.localPosition = new Vector3(90000f, 90000f, 0f);
+			tr.localPosition = new Vector3(90000f, 90000f, 0f);
 		}
 	}
 
