@@ -62,7 +62,7 @@ public class AsteroidManager : MonoBehaviour {
 
 
 
-        GameObject ast = Instantiate(AsteroidsPrefab[Random.Range(0, AsteroidsPrefab.Length)], transform.position + pos, rot) as GameObject;
+        GameObject ast = Instantiate(AsteroidsPrefab[Random.Range(0, AsteroidsPrefab.Length)], transform.position + pos, rot);
         Asteroids.Add(ast);
 
     }
