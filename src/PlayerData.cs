@@ -134,7 +134,7 @@ public class PlayerData : MonoBehaviour
 
 	public StatBar barHPobj;
 
-	public UnityEngine.UI.Text WeaponStats;
+	public Text WeaponStats;
 	#endregion
 
 	public GameObject goBarOxygen;
@@ -147,8 +147,8 @@ public class PlayerData : MonoBehaviour
 	void Awake()
 	{
 		// One zeroed counter for each BotType name and each ItemType name.
-		counterKilled = Enumerable.ToList(new int[System.Enum.GetNames(typeof(BotType)).Length]);
-		counterGathered = Enumerable.ToList(new int[System.Enum.GetNames(typeof(ItemType)).Length]);
+		counterKilled = new int[System.Enum.GetNames(typeof(BotType)).Length].ToList();
+		counterGathered = new int[System.Enum.GetNames(typeof(ItemType)).Length].ToList();
 
 		healthCurrent = healthMax;
 		energyCurrent = energyMax;
@@ -184,10 +184,10 @@ public class PlayerData : MonoBehaviour
 
 	public void UpdateWeaponBullet()
 	{
-		int a = wc.weapons[numberofweapon].bulletsInMag;
+		int inMag = wc.weapons[numberofweapon].bulletsInMag;
 		// The reserve is magazines times magazine size, e.g. 3 × 30 shows "12 / 90".
-		int b = wc.weapons[numberofweapon].bulletsMag * wc.weapons[numberofweapon].bulletsMagSize;
-		WeaponStats.text = a.ToString() + " / " + b.ToString();
+		int reserve = wc.weapons[numberofweapon].bulletsMag * wc.weapons[numberofweapon].bulletsMagSize;
+		WeaponStats.text = inMag.ToString() + " / " + reserve.ToString();
 	}
 
 	/// <summary>
