@@ -6,10 +6,6 @@ public class DoorsInsideBase : MonoBehaviour {
     {
         Open, MoveOpen, Inactive, MoveClose
     }
-    /// <summary>
-    /// Opened is overwritten in Start from PlayerPrefs. Only the key's presence counts as unlocked,
-    /// not its value.
-    /// </summary>
     public DoorsState doorsState = DoorsState.Inactive;
     public string PlayerPrefsString;
     public Transform LeftDoor;
@@ -22,6 +18,10 @@ public class DoorsInsideBase : MonoBehaviour {
 
     float TimerOpener;
 
+    /// <summary>
+    /// Opened is overwritten in Start from PlayerPrefs. Only the key's presence counts as unlocked,
+    /// not its value.
+    /// </summary>
     public bool Opened = true;
 
     UnlockNewDoor unlockNewDoor;
