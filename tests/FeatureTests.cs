@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>One test a job, played as the user plays it.</summary>
-public class JobTests : SceneTest
+/// <summary>One test for each of the game's features, played as the user plays it.</summary>
+public class FeatureTests : SceneTest
 {
     [Fact]
     public void InSpaceOxygenRunsOutThenHealthAndThePlayerDies_InTheBaseItRefills()
